@@ -20,4 +20,8 @@ public class BootScene : MonoBehaviour
 		SocialPlatform.ActivatePlatform();
 		SocialPlatform.AuthenticateUser();
 	}
+	void Start()
+	{
+		SceneManager.LoadScene(IntroScene.NAME);
+	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using BasicSystem;
 
 public class TitleScene : MonoBehaviour {

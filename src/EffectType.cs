@@ -1,0 +1,12 @@
+//  EffectType.cs
+
+namespace ZombieProject
+{
+    public enum EffectType
+    {
+        None,
+        Bones,
+        Death,
+        Explosion,
+    }
+}

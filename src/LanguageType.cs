@@ -1,0 +1,13 @@
+//  LanguageType.cs
+
+namespace ZombieProject
+{
+    public enum LanguageType
+    {
+        None,
+        Korean,
+        English,
+        Chinese,
+        Japanese,
+    }
+}

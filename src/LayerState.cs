@@ -1,0 +1,12 @@
+//  LayerState.cs
+
+namespace BasicSystem
+{
+    public enum LayerState
+    {
+        Closed,
+        Opening,
+        Running,
+        Closing,
+    }
+}

@@ -1,0 +1,11 @@
+//  ObjectType.cs
+
+namespace ZombieProject
+{
+    public enum ObjectType
+    {
+        Unknown,
+        Bomb,
+        Food,
+    }
+}
