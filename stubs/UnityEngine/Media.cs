@@ -26,8 +26,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public Color backgroundColor { get; set; } = Color.black;
-        public bool orthographic { get; set; } = true;
+        public Color backgroundColor { get; set; }
         public float orthographicSize { get; set; } = 5f;
 
         /// <summary>The first enabled camera of an active object tagged MainCamera.</summary>
@@ -60,15 +59,12 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
             if (clip == null) return;
-            isPlaying = true;
             Debug.Log("sound " + clip.name + (loop ? " (loop)" : ""));
         }
-        public void Stop() { isPlaying = false; }
     }
 
     public static class Resources

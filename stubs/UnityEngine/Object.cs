@@ -177,8 +177,6 @@ namespace UnityEngine
             m_invokes.Add(new KeyValuePair<double, string>(Time.timeAsDouble + time, methodName));
         }
         public void CancelInvoke() { m_invokes.Clear(); }
-        public void CancelInvoke(string methodName) { m_invokes.RemoveAll(i => i.Value == methodName); }
-        public bool IsInvoking(string methodName) { return m_invokes.Exists(i => i.Value == methodName); }
 
         public Coroutine StartCoroutine(string methodName)
         {
@@ -193,9 +191,6 @@ namespace UnityEngine
             return coroutine;
         }
         public void StopCoroutine(string methodName) { m_coroutines.RemoveAll(c => c.m_name == methodName); }
-        public void StopCoroutine(Coroutine routine) { m_coroutines.Remove(routine); }
         public void StopAllCoroutines() { m_coroutines.Clear(); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

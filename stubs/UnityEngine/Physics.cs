@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Impulse, VelocityChange }
 
     public class Rigidbody : Component
     {
@@ -17,23 +17,18 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
         public bool useGravity { get; set; } = true;
-        public bool isKinematic { get; set; }
-        public float mass { get; set; } = 1f;
         public float drag { get; set; }
         public float angularDrag { get; set; } = 0.05f;
 
+        /// <summary>Every body weighs 1: a force acts over the step, an impulse at once.</summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
-            if (mode == ForceMode.Force) m_force += force / mass;
-            else if (mode == ForceMode.Acceleration) m_force += force;
-            else if (mode == ForceMode.Impulse) velocity += force / mass;
+            if (mode == ForceMode.Force) m_force += force;
             else velocity += force;
         }
         public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
         {
-            if (mode == ForceMode.Force) m_torque += torque / mass;
-            else if (mode == ForceMode.Acceleration) m_torque += torque;
-            else if (mode == ForceMode.Impulse) angularVelocity += torque / mass;
+            if (mode == ForceMode.Force) m_torque += torque;
             else angularVelocity += torque;
         }
         public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force)
@@ -43,14 +38,12 @@ namespace UnityEngine
 
         internal void Move(float dt)
         {
-            if (!isKinematic) {
-                Vector3 v = velocity + m_force * dt;
-                if (useGravity) v += Physics.gravity * dt;
-                velocity = v * Mathf.Max(0f, 1f - drag * dt);
-                angularVelocity = (angularVelocity + m_torque * dt) * Mathf.Max(0f, 1f - angularDrag * dt);
-                transform.position += velocity * dt;
-                transform.localEulerAngles += angularVelocity * (Mathf.Rad2Deg * dt);
-            }
+            Vector3 v = velocity + m_force * dt;
+            if (useGravity) v += Physics.gravity * dt;
+            velocity = v * Mathf.Max(0f, 1f - drag * dt);
+            angularVelocity = (angularVelocity + m_torque * dt) * Mathf.Max(0f, 1f - angularDrag * dt);
+            transform.position += velocity * dt;
+            transform.localEulerAngles += angularVelocity * (Mathf.Rad2Deg * dt);
             m_force = Vector3.zero;
             m_torque = Vector3.zero;
         }
@@ -82,8 +75,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public static class Physics

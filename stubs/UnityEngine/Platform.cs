@@ -11,7 +11,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
     }
@@ -29,7 +28,7 @@ namespace UnityEngine
         {
             for (int i = 0; i < positions.Length; i++) {
                 bool kept = i < s_touches.Count;
-                var touch = new Touch { fingerId = i, position = positions[i], phase = kept ? TouchPhase.Stationary : TouchPhase.Began };
+                var touch = new Touch { position = positions[i], phase = kept ? TouchPhase.Stationary : TouchPhase.Began };
                 if (kept) s_touches[i] = touch; else s_touches.Add(touch);
             }
             s_touches.RemoveRange(positions.Length, s_touches.Count - positions.Length);
@@ -48,14 +47,13 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int sleepTimeout { get; set; }
     }
 
     public enum SystemLanguage { Chinese, English, French, German, Japanese, Korean, Spanish, ChineseSimplified, ChineseTraditional, Unknown }

@@ -47,11 +47,6 @@ namespace UnityEngine
             get { return m_parent == null ? localPosition : m_parent.TransformPoint(localPosition); }
             set { localPosition = m_parent == null ? value : m_parent.InverseTransformPoint(value); }
         }
-        public Vector3 eulerAngles
-        {
-            get { return m_parent == null ? localEulerAngles : m_parent.eulerAngles + localEulerAngles; }
-            set { localEulerAngles = m_parent == null ? value : value - m_parent.eulerAngles; }
-        }
 
         public Vector3 TransformPoint(Vector3 point) { return position + Vector3.Scale(lossyScale, point); }
         public Vector3 InverseTransformPoint(Vector3 point) { return Vector3.Divide(point - position, lossyScale); }
@@ -60,6 +55,5 @@ namespace UnityEngine
     /// <summary>A UI element's transform; here its position is in screen pixels.</summary>
     public class RectTransform : Transform
     {
-        public Vector2 sizeDelta { get; set; }
     }
 }
