@@ -141,7 +141,7 @@ public class ResultScene : MonoBehaviour {
             bannerManager.RequestTrailer();
         }
 
-        SceneManager.LoadScene(TitleScene.NAME);
+        ChangeScene();
     }
 
 	public void OnShareButtonPressed() {

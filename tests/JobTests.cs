@@ -320,7 +320,9 @@ public class JobTests
         Assert.True(ThemeManager.IsColorTheme() || ThemeManager.IsHeartTheme() || ThemeManager.IsFlowerTheme());
         for (int i = 3; i < 7; i++) Assert.DoesNotContain("interstitial", Play.Do("press OnRetryButtonPressed"));
         Assert.Contains("interstitial shown", Play.Do("press OnRetryButtonPressed"));
-        Play.Do("wait 0.02");
+        Play.Do("wait 0.2");
+        Assert.Equal(ResultScene.NAME, Scene());
+        Play.Do("wait 0.1");
         Assert.Equal(TitleScene.NAME, Scene());
 
         Play.Do("press OnStartButtonPressed", "wait 0.04");
