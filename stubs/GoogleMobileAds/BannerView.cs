@@ -5,34 +5,26 @@ namespace GoogleMobileAds.Api
 {
 	public class BannerView
 	{
+		readonly string m_adUnitId;
+		readonly AdSize m_size;
+		readonly AdPosition m_position;
+		bool m_loaded;
+
 		public BannerView(string adUnitId, AdSize size, AdPosition position)
 		{
-			AdUnitId = adUnitId; Size = size; Position = position;
+			m_adUnitId = adUnitId; m_size = size; m_position = position;
 		}
 
-		public string AdUnitId { get; private set; }
-		public AdSize Size { get; private set; }
-		public AdPosition Position { get; private set; }
-		public bool IsLoaded { get; private set; }
-		public bool IsShown { get; private set; }
-		public bool IsDestroyed { get; private set; }
-
-		public void LoadAd(AdRequest request)
-		{
-			if (!IsDestroyed && request != null) IsLoaded = true;
-		}
+		public void LoadAd(AdRequest request) { m_loaded = request != null; }
 
 		public void Show()
 		{
-			if (!IsLoaded || IsDestroyed) return;
-			IsShown = true;
-			Debug.Log("banner shown: " + AdUnitId + " " + Size + " at " + Position);
+			if (m_loaded) Debug.Log("banner shown: " + m_adUnitId + " " + m_size + " at " + m_position);
 		}
 
 		public void Destroy()
 		{
-			if (IsDestroyed) return;
-			IsDestroyed = true; IsLoaded = false; IsShown = false;
+			m_loaded = false;
 			Debug.Log("banner destroyed");
 		}
 	}

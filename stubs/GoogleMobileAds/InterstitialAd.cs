@@ -5,31 +5,19 @@ namespace GoogleMobileAds.Api
 {
 	public class InterstitialAd
 	{
+		readonly string m_adUnitId;
 		bool m_loaded;
 
-		public InterstitialAd(string adUnitId) { AdUnitId = adUnitId; }
+		public InterstitialAd(string adUnitId) { m_adUnitId = adUnitId; }
 
-		public string AdUnitId { get; private set; }
-		public bool IsShown { get; private set; }
-		public bool IsDestroyed { get; private set; }
-
-		public void LoadAd(AdRequest request)
-		{
-			if (!IsDestroyed && request != null) m_loaded = true;
-		}
-
+		public void LoadAd(AdRequest request) { m_loaded = request != null; }
 		public bool IsLoaded() { return m_loaded; }
 
 		public void Show()
 		{
-			if (!m_loaded) return;
-			IsShown = true;
-			Debug.Log("interstitial shown: " + AdUnitId);
+			if (m_loaded) Debug.Log("interstitial shown: " + m_adUnitId);
 		}
 
-		public void Destroy()
-		{
-			IsDestroyed = true; m_loaded = false;
-		}
+		public void Destroy() { m_loaded = false; }
 	}
 }

@@ -6,20 +6,14 @@ namespace GoogleMobileAds.Api
 {
 	public static class MobileAds
 	{
-		public static bool initialized { get; private set; }
-
 		public static void Initialize(Action<InitializationStatus> callback)
 		{
-			initialized = true;
 			Debug.Log("mobile ads initialized");
 			if (callback != null) callback(new InitializationStatus());
 		}
 	}
 
-	public class InitializationStatus
-	{
-		public bool ready { get { return true; } }
-	}
+	public class InitializationStatus { }
 
 	public class AdRequest
 	{
@@ -33,14 +27,12 @@ namespace GoogleMobileAds.Api
 
 	public class AdSize
 	{
-		public static readonly AdSize Banner = new AdSize("Banner", 320, 50);
+		public static readonly AdSize Banner = new AdSize("Banner");
 
-		public AdSize(string name, int width, int height) { Name = name; Width = width; Height = height; }
-		public string Name { get; private set; }
-		public int Width { get; private set; }
-		public int Height { get; private set; }
-		public override string ToString() { return Name; }
+		readonly string m_name;
+		AdSize(string name) { m_name = name; }
+		public override string ToString() { return m_name; }
 	}
 
-	public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
+	public enum AdPosition { Top, Bottom }
 }
