@@ -197,7 +197,7 @@ public class JobTests
         Assert.True(bomb.transform.position.y < 8f);
 
         Assert.Equal(1, game.levelManager.stageLevel);
-        typeof(LevelManager).GetField("m_stageTime", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(game.levelManager, 0.1f);
+        Scenes.Set(game.levelManager, "m_stageTime", 0.1f);
         Play.Do("wait 0.2");
         Assert.True(game.levelManager.stageLevel >= 3);
         Assert.Equal(3 + game.levelManager.stageLevel - 1, game.objectManager.bombMax);

@@ -94,13 +94,4 @@ public static class Play
     {
         type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
     }
-
-    public static object Field(object target, string field)
-    {
-        for (Type type = target.GetType(); type != null; type = type.BaseType) {
-            FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (info != null) return info.GetValue(target);
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
-    }
 }

@@ -1,7 +1,6 @@
 // The rules, branches and error paths the jobs rest on, one fact per group of related cases.
 using System;
 using System.IO;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using LitJson;
 using UnityEngine;
@@ -10,9 +9,6 @@ using ZombieProject;
 
 public class RuleTests
 {
-    static void SetField(object target, string field, object value)
-    { target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value); }
-
     static void ResetSaves() { Play.DeleteSaves(); OptionData.LoadData(); PlayerData.LoadData(); }
 
     [Fact]
@@ -136,10 +132,10 @@ public class RuleTests
 
     static int Take(GameBase game, ObjectType type, bool mega, int stage)
     {
-        SetField(game.levelManager, "m_stageLevel", 1); // below stage 3 no food turns mega by chance
+        Scenes.Set(game.levelManager, "m_stageLevel", 1); // below stage 3 no food turns mega by chance
         ObjectActor actor = game.objectManager.GenerateObject(type, new Vector3(3f, 8f, 0f));
         if (mega) actor.MakeMegaFood();
-        SetField(game.levelManager, "m_stageLevel", stage);
+        Scenes.Set(game.levelManager, "m_stageLevel", stage);
         int before = GameData.GetData(true).scorePoint;
         actor.TakeObject();
         return GameData.GetData(true).scorePoint - before;
@@ -176,7 +172,7 @@ public class RuleTests
     {
         GameBase game = Play.Round();
         Assert.Equal(1, game.levelManager.stageLevel);
-        SetField(game.levelManager, "m_stageTime", 0.25f);
+        Scenes.Set(game.levelManager, "m_stageTime", 0.25f);
         Play.Do("wait 0.6");
         float time = game.timeManager.playingTime;
         int stage = game.levelManager.stageLevel;
@@ -226,7 +222,7 @@ public class RuleTests
         Assert.True(sound.IsBackgroundPlaying());
         Assert.Null(sound.PlayBackground(clip));
         Assert.NotNull(sound.PlayBackground(clip, true));
-        Assert.Equal(1, ((GameObject)Play.Field(sound, "m_backgroundNode")).transform.childCount);
+        Assert.Equal(1, ((GameObject)Scenes.Field(sound, "m_backgroundNode").GetValue(sound)).transform.childCount);
     }
 
     [Fact]
@@ -234,7 +230,7 @@ public class RuleTests
     {
         Play.Open(TitleScene.NAME);
         ScreenCover cover = ScreenCover.FindCover();
-        var image = (UnityEngine.UI.Image)Play.Field(cover, "m_coverImage");
+        var image = (UnityEngine.UI.Image)Scenes.Field(cover, "m_coverImage").GetValue(cover);
         int shown = 0, hidden = 0;
         cover.ShowCover(() => shown++);
         Play.Do("wait 0.2");
