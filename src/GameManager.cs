@@ -125,6 +125,7 @@ public class GameManager : MonoBehaviour
         // Also stops re-entry: the hero's death calls FinishGame, and HeroManager.OnFinishGame
         // kills the hero again; both return early once their own state has changed.
         if (m_gameState != GameState.Running) return;
+        m_gameState = GameState.Finished;
 
         OnPreFinishGame();
 
@@ -142,9 +143,6 @@ public class GameManager : MonoBehaviour
             gameBase.heroManager.OnFinishGame();
         if (gameBase.objectManager != null)
             gameBase.objectManager.OnFinishGame();
-        // Set only after every manager has finished, so anything they trigger during shutdown
-        // still sees Running and gets through the guard above.
-        m_gameState = GameState.Finished;
 
         OnPostFinishGame();
     }

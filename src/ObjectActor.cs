@@ -264,6 +264,11 @@ public class ObjectActor : ObjectBase
             if (m_heroActor != null && !m_heroActor.IsAlive())
             {
                 m_timer = 0f;
+
+                if (m_rigidBody != null)
+                {
+                    m_rigidBody.useGravity = true;
+                }
             }
 
             if (0f < m_timer)

@@ -18,11 +18,11 @@ public class ObjectGenerator : MonoBehaviour
 
         GameObject gameObject = null;
 
-        if (type == ZombieProject.ObjectType.Bomb)
+        if (type == ZombieProject.ObjectType.Bomb && m_bombPrefab != null)
         {
             gameObject = Instantiate(m_bombPrefab);
         }
-        else if (type == ZombieProject.ObjectType.Food)
+        else if (type == ZombieProject.ObjectType.Food && m_foodPrefab != null)
         {
             gameObject = Instantiate(m_foodPrefab);
         }

@@ -54,7 +54,7 @@ public class ThemeManager : MonoBehaviour
             return;
         }
 
-        // Ignored while an earlier fade has progress, since m_colorTime is never reset to 0.
+        // Ignored while an earlier fade is running; m_colorTime goes back to 0 when it ends.
         if (0f < m_colorTime)
         {
             return;
@@ -89,6 +89,8 @@ public class ThemeManager : MonoBehaviour
             }
         }
         while (m_colorTime < 1f);
+
+        m_colorTime = 0f;
     }
 
     public static bool IsColorTheme()

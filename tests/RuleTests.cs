@@ -154,8 +154,12 @@ public class RuleTests
         Assert.Equal((4, 2), (GameData.GetData(true).foodScored, GameData.GetData(true).bombScored));
 
         ObjectActor food = game.objectManager.GenerateObject(ObjectType.Food, new Vector3(3f, 8f, 0f));
+        ObjectActor bomb = game.objectManager.GenerateObject(ObjectType.Bomb, new Vector3(-3f, 8f, 0f));
         game.heroActor.TakeBomb();
         Assert.False(game.heroActor.IsAlive());
+        bomb.UpdateObject(0.1f, GameState.Running); // a dead hero ends the hover
+        Assert.True(bomb.GetComponent<Rigidbody>().useGravity);
+        bomb.TakeObject();
         int foods = GameData.GetData(true).foodScored;
         Assert.Equal(0, Take(game, ObjectType.Bomb, false, 5));
         food.TakeObject();
@@ -267,6 +271,12 @@ public class RuleTests
         Assert.DoesNotMatch(@"score \d+ ->", Play.Output());
         Assert.Equal(GameState.Finished, manager.gameState);
         Assert.Equal(time, GameUser.GetUser(true).totalTime);
+
+        game = Play.Round(); // ended directly while the hero lives: one finish only
+        manager = game.gameManager;
+        manager.FinishGame();
+        Assert.Equal(5, Regex.Matches(Play.Output(), @"score \d+ ->").Count);
+        Assert.False(game.heroActor.IsAlive());
 
         ResetSaves();
     }
