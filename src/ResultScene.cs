@@ -12,7 +12,7 @@ public class ResultScene : MonoBehaviour {
     public const string NAME = "ResultScene";
 
     private const float SCENE_DELAY = 0F;
-    private const int VOICE_REPEEAT = 3;
+    private const int VOICE_REPEAT = 3;
 
     private LayerState m_layerState;
 
@@ -62,8 +62,8 @@ public class ResultScene : MonoBehaviour {
         }
 
         // The integer overload excludes the maximum, so the index is 0 to Length - 1.
-        int _index = UnityEngine.Random.Range(0, objects.Length);
-        objects[_index].SetActive(true);
+        int index = UnityEngine.Random.Range(0, objects.Length);
+        objects[index].SetActive(true);
     }
 
     private void UpdateScore() {
@@ -128,7 +128,7 @@ public class ResultScene : MonoBehaviour {
 
     public void OnRetryButtonPressed() {
         ++s_retryCount;
-        if (s_retryCount % VOICE_REPEEAT == 0) {
+        if (s_retryCount % VOICE_REPEAT == 0) {
             SayZombie();
             ThemeManager.EnableRandomTheme();
         }

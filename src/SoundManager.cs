@@ -16,8 +16,8 @@ public class SoundManager : MonoBehaviour
     private GameObject              m_backgroundNode;
 
     /// <summary>
-    /// The single instance made by ActivateUser; null until then and again after
-    /// ActivateUser(false).
+    /// The single instance made by ActivateManager; null until then and again after
+    /// ActivateManager(false).
     /// </summary>
     private static SoundManager     s_manager = null;
 
@@ -300,13 +300,13 @@ public class SoundManager : MonoBehaviour
     {
         if (s_manager == null) {
             if (activate) {
-                ActivateUser();
+                ActivateManager();
             }
         }
         return s_manager;
     }
 
-    public static void ActivateUser(bool enabled = true)
+    public static void ActivateManager(bool enabled = true)
     {
         if (enabled) {
             if (s_manager != null) {
