@@ -91,7 +91,7 @@ public class GameScene : MonoBehaviour
 		// The cover is looked up before LoadScene is called, and the same object is then asked to
 		// hide.
 		var cover = ScreenCover.FindCover();
-		SceneManager.LoadScene("ResultScene");
+		SceneManager.LoadScene(ResultScene.NAME);
 		if (cover != null) {
 			cover.HideCover(null);
 		}

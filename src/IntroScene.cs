@@ -112,7 +112,7 @@ public class IntroScene : MonoBehaviour
 		StopAllCoroutines();
 
 		var cover = ScreenCover.FindCover();
-		SceneManager.LoadScene("TitleScene");
+		SceneManager.LoadScene(TitleScene.NAME);
 		if (cover != null) {
 			cover.HideCover(null);
 		}

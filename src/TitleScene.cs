@@ -47,7 +47,7 @@ public class TitleScene : MonoBehaviour {
         SoundManager soundManager = SoundManager.GetManager(true);
         soundManager.PlayEffectFromResources("Sounds/ButtonSelect");
 
-        SceneManager.LoadScene("GameScene");
+        SceneManager.LoadScene(GameScene.NAME);
     }
 
     public void OnStoreButtonPressed() {
