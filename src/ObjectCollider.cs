@@ -38,23 +38,21 @@ public class ObjectCollider : MonoBehaviour
             return;
         }
 
-        ObjectActor objectActor = m_objectActor;
-
-        if (objectActor == null)
+        if (m_objectActor == null)
         {
             return;
         }
 
         // The hero reacts first, then the object scores and destroys itself.
-        if (objectActor.type == ZombieProject.ObjectType.Bomb)
+        if (m_objectActor.type == ZombieProject.ObjectType.Bomb)
         {
             heroActor.TakeBomb();
         }
-        else if (objectActor.type == ZombieProject.ObjectType.Food)
+        else if (m_objectActor.type == ZombieProject.ObjectType.Food)
         {
             heroActor.TakeFood();
         }
 
-        objectActor.TakeObject();
+        m_objectActor.TakeObject();
     }
 }

@@ -11,18 +11,18 @@ public class ObjectGenerator : MonoBehaviour
     /// </summary>
     public ObjectActor CreateObject(ObjectType type)
     {
-        if (type == ZombieProject.ObjectType.Unknown)
+        if (type == ObjectType.Unknown)
         {
             return null;
         }
 
         GameObject gameObject = null;
 
-        if (type == ZombieProject.ObjectType.Bomb && m_bombPrefab != null)
+        if (type == ObjectType.Bomb && m_bombPrefab != null)
         {
             gameObject = Instantiate(m_bombPrefab);
         }
-        else if (type == ZombieProject.ObjectType.Food && m_foodPrefab != null)
+        else if (type == ObjectType.Food && m_foodPrefab != null)
         {
             gameObject = Instantiate(m_foodPrefab);
         }

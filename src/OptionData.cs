@@ -94,19 +94,16 @@ public class OptionData : MonoBehaviour
             {
                 writer.WriteObjectStart();
 
-                bool isMusicEnable = s_musicEnabled;
-                bool isEffectEnable = s_effectEnabled;
                 writer.WritePropertyName("music_enabled");
-                writer.Write(isMusicEnable);
+                writer.Write(s_musicEnabled);
                 writer.WritePropertyName("effect_enabled");
-                writer.Write(isEffectEnable);
+                writer.Write(s_effectEnabled);
 
                 writer.WriteObjectEnd();
             }
         }
         {
-            LanguageType languageType = s_languageType;
-            string languageName = LocalizedSystem.GetLanguageName(languageType);
+            string languageName = LocalizedSystem.GetLanguageName(s_languageType);
             writer.WritePropertyName("language_type");
             writer.Write(languageName);
         }

@@ -51,19 +51,18 @@ public class ResultScene : MonoBehaviour {
     }
 
     private void SelectTitle() {
-        GameObject[] objects = m_titleTexts;
         // With no titles assigned, returning here avoids indexing an empty array.
-        if (objects.Length < 1) {
+        if (m_titleTexts.Length < 1) {
             return;
         }
 
-        for (int i = 0; i < objects.Length; ++i) {
-            objects[i].SetActive(false);
+        for (int i = 0; i < m_titleTexts.Length; ++i) {
+            m_titleTexts[i].SetActive(false);
         }
 
         // The integer overload excludes the maximum, so the index is 0 to Length - 1.
-        int index = UnityEngine.Random.Range(0, objects.Length);
-        objects[index].SetActive(true);
+        int index = UnityEngine.Random.Range(0, m_titleTexts.Length);
+        m_titleTexts[index].SetActive(true);
     }
 
     private void UpdateScore() {
