@@ -264,9 +264,9 @@ public class GameManager : MonoBehaviour
         // 1000점 달성하기
         if (1000 <= gameData.scorePoint) SocialPlatform.ReportProgress("ACHIEVEMENT_ID_SCORE_1000");
 
-        // 누 누적 식량 50 개
+        // 누적 식량 50 개
         if (50 <= gameUser.totalFoods) SocialPlatform.ReportProgress("ACHIEVEMENT_ID_TOTAL_FOOD_50");
-        // 누 누적 식량 100 개
+        // 누적 식량 100 개
         if (100 <= gameUser.totalFoods) SocialPlatform.ReportProgress("ACHIEVEMENT_ID_TOTAL_FOOD_100");
 
         // 누적 폭탄 500 개

@@ -370,7 +370,7 @@ public class ObjectActor : ObjectBase
                 if (m_levelManager != null)
                 {
                     // Bonus grows with stage above 1: food at stage 5 gets round(4 * 1.885) = 8,
-                    // for 5 + 8 = 13 points (26 + 8 = 34 when mega, since the doubling comes
+                    // for 5 + 8 = 13 points (10 + 8 = 18 when mega, since the doubling comes
                     // before the bonus); a bomb at stage 5 gets round(4 * 0.415) = 2, for 3.
                     int stage = m_levelManager.stageLevel;
 

@@ -1,4 +1,4 @@
-// One test a job of JOBS.md, through the scenes as the example builds them.
+// One test a job of the game, through the scenes as the example builds them.
 using System.IO;
 using Com.Google.Android.Gms.Common.Api;
 using Com.Google.Android.Gms.Games;
